@@ -1,4 +1,5 @@
 using DRM.Controls;
+using DRM.FaceManager;
 using ProFile.Controls;
 using ProjectInfoManger;
 using ShowMessage;

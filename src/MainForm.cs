@@ -7,6 +7,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using DRM.Controls;
+using DRM.FaceManager;
 using ProFile.Controls;
 using VideoConVerterApp.Convercer;
 using VideoConVerterApp.CustContrls;
@@ -1447,11 +1448,11 @@ namespace VideoConVerterApp
             // The warning's "don't show again" checkbox is stored inverted as IsShowMessageNext.
             if (hasHD && ProjectInfoManager.SysSetInfo.SysUserSetInfo.IsShowMessageNext)
             {
-                ShowMessage.IsChecked = !ProjectInfoManager.SysSetInfo.SysUserSetInfo.IsShowMessageNext;
+                ShowMessage.MsgBox.IsChecked = !ProjectInfoManager.SysSetInfo.SysUserSetInfo.IsShowMessageNext;
                 ShowMessage.MsgBox.Show("Information",
                     "When preview, sometimes audio and video may do not sync, however, this will not affect the whole output quality. This occurs because the hardware performance is not qualified.",
                     ShowMessage.PicType.error, MessageBoxButtons.OK, true);
-                ProjectInfoManager.SysSetInfo.SysUserSetInfo.IsShowMessageNext = !ShowMessage.IsChecked;
+                ProjectInfoManager.SysSetInfo.SysUserSetInfo.IsShowMessageNext = !ShowMessage.MsgBox.IsChecked;
             }
         }
         private void StartConverterBtn_Click(object sender, EventArgs e)

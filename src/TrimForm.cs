@@ -1,7 +1,7 @@
 using DRM.MessagePro;
 using ProjectInfoManger;
 using ShowMessage;
-using StructDLL;
+using static StructDLL;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -13,7 +13,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using VideoConVerterApp.CustContrls;
-using VideoPlay;
+using static VideoPlay;
 using XuControlsLib;
 
 namespace VideoConVerterApp
