@@ -1,6 +1,8 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -8,7 +10,7 @@ namespace VideoConVerterApp
 {
     /// <summary>
     /// Applies the skin: each form's skins\&lt;form name&gt;.xml gives its background colour and image,
-    /// which MainImage shows over the whole client area.
+    /// which MainImage shows over the whole client area, and its controls' captions and texts.
     /// </summary>
     public static class FormStyleFunc
     {
@@ -46,12 +48,38 @@ namespace VideoConVerterApp
                     }
                     mainImage.SendToBack();
                 }
+                foreach (XmlElement setting in doc.DocumentElement.SelectNodes("Control"))
+                {
+                    ApplySetting(form, setting);
+                }
                 return true;
             }
             catch (Exception ex)
             {
                 DRM.MessagePro.LogManager.WriteLineError("Failed to load the skin " + skinFile + ": " + ex.Message);
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// Sets the skin's properties (captions, texts, visibility) on the form's field named by
+        /// the setting's name attribute.
+        /// </summary>
+        private static void ApplySetting(Form form, XmlElement setting)
+        {
+            FieldInfo field = form.GetType().GetField(setting.GetAttribute("name"), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            object target = field == null ? null : field.GetValue(form);
+            if (target == null)
+            {
+                return;
+            }
+            foreach (XmlAttribute attribute in setting.Attributes)
+            {
+                PropertyInfo property = target.GetType().GetProperty(attribute.Name);
+                if (property != null)
+                {
+                    property.SetValue(target, TypeDescriptor.GetConverter(property.PropertyType).ConvertFromInvariantString(attribute.Value), null);
+                }
             }
         }
 

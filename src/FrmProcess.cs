@@ -7,7 +7,7 @@ namespace VideoConVerterApp
     /// <summary>
     /// The modal "please wait" dialog shown while files are added. MainForm keeps one instance,
     /// shows it again for every batch and closes it from the worker thread that adds the last
-    /// file, so closing only hides it.
+    /// file; a closed modal dialog is only hidden, so it can be shown again.
     /// </summary>
     public class FrmProcess : Form
     {
@@ -48,21 +48,6 @@ namespace VideoConVerterApp
             else
             {
                 base.Close();
-            }
-        }
-
-        /// <summary>
-        /// A close that is not the application ending only hides the dialog, which returns from
-        /// ShowDialog and keeps the instance for the next batch.
-        /// </summary>
-        protected override void OnFormClosing(FormClosingEventArgs e)
-        {
-            base.OnFormClosing(e);
-            if (e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.WindowsShutDown
-                && e.CloseReason != CloseReason.TaskManagerClosing)
-            {
-                e.Cancel = true;
-                this.Hide();
             }
         }
     }

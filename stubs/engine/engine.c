@@ -207,18 +207,13 @@ static void log_line(const char *fmt, ...)
     fclose(f);
 }
 
-static void log_cmd(const Args *a)
+static void log_cmd(const Args *a)  /* shell-quoted, so a failing command can be re-run by hand */
 {
     Str s = {0};
     for (int i = 0; i < a->n; i++) {
-        const char *v = a->v[i];
-        if (v[strcspn(v, " \t\n'\"\\$`;&|<>()*?[]#~")] || !*v) {
-            sadd(&s, " '");
-            for (; *v; v++) sadd(&s, *v == '\'' ? "'\\''" : "%c", *v);
-            sadd(&s, "'");
-        } else {
-            sadd(&s, " %s", v);
-        }
+        sadd(&s, " '");
+        for (const char *v = a->v[i]; *v; v++) sadd(&s, *v == '\'' ? "'\\''" : "%c", *v);
+        sadd(&s, "'");
     }
     log_line("run:%s", s.s ? s.s : "");
     free(s.s);
@@ -248,10 +243,9 @@ static int run(const Args *a, Str *out, LineFn fn, void *ctx, int tracked)
     int fds[] = { nul, logfd, p[1], pid < 0 ? p[0] : -1 };
     for (int i = 0; i < 4; i++) if (fds[i] >= 0) close(fds[i]);
     if (pid < 0) return -1;
-    if (tracked) {
+    if (tracked) {  /* StopConvert may already have been called */
         pthread_mutex_lock(&g_conv_lock);
-        g_conv_pid = pid;
-        if (g_stop) kill(pid, SIGTERM);
+        if ((g_conv_pid = pid) && g_stop) kill(pid, SIGTERM);
         pthread_mutex_unlock(&g_conv_lock);
     }
     int killed = 0;
@@ -285,9 +279,8 @@ static int run(const Args *a, Str *out, LineFn fn, void *ctx, int tracked)
         close(p[0]);
     }
     int st = 0;
-    while (waitpid(pid, &st, 0) < 0) {
+    while (waitpid(pid, &st, 0) < 0)
         if (errno != EINTR) { st = 0; break; }  /* reaped elsewhere: the callers check the output */
-    }
     if (tracked) { pthread_mutex_lock(&g_conv_lock); g_conv_pid = 0; pthread_mutex_unlock(&g_conv_lock); }
     int rc = WIFEXITED(st) ? WEXITSTATUS(st) : WIFSIGNALED(st) ? 128 + WTERMSIG(st) : -1;
     if (rc != 0) log_line("%s exited with %d", a->v[0], rc);
@@ -379,12 +372,13 @@ static int probe(const char *file, Probe *p)
     return RC_SUCCESS;
 }
 
-/* Writes one frame at `us` to out (image2 muxer, one file). scale160: thumbnail size. */
-static int grab_frame(const char *file, int64_t us, const char *out, int scale160)
+/* Writes one frame at `us` to out (image2 muxer, one file). codec NULL: from the extension
+   (png, jpg, else bmp). scale160: thumbnail size. */
+static int grab_frame(const char *file, int64_t us, const char *out, const char *codec, int scale160)
 {
     if (!file_exists(file)) return RC_FILE_NOT_FOUND;
     if (!isset(out)) return RC_INVALID_ARGUMENT;
-    const char *codec = ext_is(out, "png") ? "png" : ext_is(out, "jpg|jpeg") ? "mjpeg" : "bmp";
+    if (!codec) codec = ext_is(out, "png") ? "png" : ext_is(out, "jpg|jpeg") ? "mjpeg" : "bmp";
     char b[40];
     Args a = {0};
     args(&a, "ffmpeg", "-nostdin", "-y", "-loglevel", "error", "-ss", SEC(b, us < 0 ? 0 : us), "-i", file,
@@ -413,7 +407,7 @@ int32_t GetMediaInfo(const wchar16 *fileName, const wchar16 *thumbnailPath, Medi
         char *thumb = u8(thumbnailPath);
         if (flag == 0 && p.mi.m_bVideoStream && isset(thumb)) {
             int64_t at = p.mi.m_Duration / 2 < 1000000 ? p.mi.m_Duration / 2 : 1000000;
-            if (grab_frame(file, at, thumb, 1) != RC_SUCCESS) log_line("thumbnail failed for %s", file);
+            if (grab_frame(file, at, thumb, "bmp", 1) != RC_SUCCESS) log_line("thumbnail failed for %s", file);
         }
         free(thumb);
     }
@@ -426,9 +420,8 @@ int32_t GetMediaInfoImg(const wchar16 *fileName, const wchar16 *imagePath, void 
     if (ptr) *ptr = NULL;
     if (!fileName || !imagePath) return RC_INVALID_ARGUMENT;
     char *file = u8(fileName), *img = u8(imagePath);
-    int rc = grab_frame(file, position, img, 0);
-    free(file);
-    free(img);
+    int rc = grab_frame(file, position, img, "bmp", 0);
+    free(file); free(img);
     return rc;
 }
 
@@ -529,9 +522,8 @@ int32_t PlayerSnapshot(const wchar16 *imagePath)
     }
     pthread_mutex_unlock(&P.lock);
     char *img = u8(imagePath);
-    int rc = file ? grab_frame(file, at, img, 0) : RC_INVALID_ARGUMENT;
-    free(file);
-    free(img);
+    int rc = file ? grab_frame(file, at, img, NULL, 0) : RC_INVALID_ARGUMENT;
+    free(file); free(img);
     return rc;
 }
 
@@ -635,9 +627,8 @@ static void video_chain(Str *g, const MediaItem *it, Job *j, int i, int TW, int 
     switch (it->EffectID) {
     case EFFECT_GRAY: f(&c, "hue=s=0"); break;
     case EFFECT_EMBOSS: f(&c, "format=gray,convolution=0m=-1 -1 0 -1 0 1 0 1 1:0bias=128,format=yuv420p"); break;
-    case EFFECT_OLD_FILM:
-        f(&c, "colorchannelmixer=.393:.769:.189:0:.349:.686:.168:0:.272:.534:.131,noise=alls=20:allf=t");
-        break;
+    case EFFECT_OLD_FILM:  /* sepia and moving grain */
+        f(&c, "colorchannelmixer=.393:.769:.189:0:.349:.686:.168:0:.272:.534:.131,noise=alls=20:allf=t"); break;
     }
     if (it->EffectID_3d >= EFFECT3D_RED_CYAN && it->EffectID_3d <= EFFECT3D_AMBER_BLUE) {
         static const char *mode[] = { "", "arcd", "agmc", "aybd" };
@@ -667,12 +658,10 @@ static void video_chain(Str *g, const MediaItem *it, Job *j, int i, int TW, int 
             sadd(g, ":fontsize=%d:fontcolor=0x%06X@%s:x=%d:y=%d", wm->fontInfo.fontSize > 0 ? wm->fontInfo.fontSize : 24,
                  (unsigned)rgb, fixed(b1, wm->transparency * 1000LL / 255, 3), wm->water_X, wm->water_Y);
         }
-        free(text);
-        free(font);
+        free(text); free(font);
     }
-    if (it->ViewType == VIEW_16_9 || it->ViewType == VIEW_4_3) {
-        if (j->w != j->cw || j->h != j->ch) f(&c, "pad=%d:%d:(ow-iw)/2:(oh-ih)/2", j->w, j->h);
-    }
+    if (j->w != j->cw || j->h != j->ch)  /* 16:9 or 4:3 view */
+        f(&c, "pad=%d:%d:(ow-iw)/2:(oh-ih)/2", j->w, j->h);
     if (it->Video_FadeIn_len > 0) f(&c, "fade=t=in:st=0:d=%lld", (long long)it->Video_FadeIn_len);
     if (it->Video_FadeOut_len > 0) {
         int64_t st = j->span - it->Video_FadeOut_len * 1000000;

@@ -61,23 +61,13 @@ namespace VideoConVerterApp.Tests
                 Assert.Equal(ProjectInfoManager.ReleaseInfo.RegnowURL, ProjectInfoManager.BuyInfo.getBuyNowUrl(true));
 
                 string about = null;
-                TestUi.Answer<About>(a => { about = AllText(a); a.Close(); });
+                TestUi.Answer<About>(a => { about = TestUi.AllText(a); a.Close(); });
                 TestUi.Call(form, "aboutToolStripMenuItem1_Click", null, EventArgs.Empty);
                 Assert.Contains("Video Converter", about);
                 Assert.Contains("brileDex", about);
                 Assert.Contains("1.0.0.0", about);
                 TestUi.Close(form);
             });
-        }
-
-        private static string AllText(Control control)
-        {
-            StringBuilder text = new StringBuilder(control.Text);
-            foreach (Control child in control.Controls)
-            {
-                text.Append(" ").Append(AllText(child));
-            }
-            return text.ToString();
         }
 
         /// <summary>

@@ -136,8 +136,11 @@ namespace VideoConVerterApp.Tests
         {
             try
             {
-                return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                    .Invoke(target, args);
+                BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+                MethodInfo info = Array.TrueForAll(args, a => a != null)
+                    ? target.GetType().GetMethod(method, flags, null, Array.ConvertAll(args, a => a.GetType()), null)
+                    : null;
+                return (info ?? target.GetType().GetMethod(method, flags)).Invoke(target, args);
             }
             catch (TargetInvocationException ex)
             {
@@ -163,6 +166,28 @@ namespace VideoConVerterApp.Tests
             WaitFor(() => Convercer.ConverterManager.ConvertProFile.GetProfileInfo(101) != null && !form.Modal);
             Application.DoEvents();
             return form;
+        }
+
+        /// <summary>
+        /// Adds the files the way the Add Files button does, waiting behind the progress dialog.
+        /// </summary>
+        public static void AddFiles(MainForm form, params string[] files)
+        {
+            Call(form, "StartAddFiles", files, true);
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// The text of the control and all its children.
+        /// </summary>
+        public static string AllText(Control control)
+        {
+            string text = control.Text;
+            foreach (Control child in control.Controls)
+            {
+                text += " " + AllText(child);
+            }
+            return text;
         }
 
         /// <summary>
