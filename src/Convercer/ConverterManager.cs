@@ -50,6 +50,9 @@ namespace VideoConVerterApp.Convercer
             FunctionIdens = 0;
             IsSuccess = false;
             bool allDone = true;
+            // The list's placeholder row for a merge unchecks the merge box, so the choice is
+            // taken now and the box checked again at the end, so the main window puts the rows back.
+            bool merge = IsMergeFiles;
             try
             {
                 List<PlayListItem> rows = new List<PlayListItem>();
@@ -64,7 +67,7 @@ namespace VideoConVerterApp.Convercer
                     }
                 });
                 RaiseStateChanged();
-                if (IsMergeFiles && rows.Count > 0)
+                if (merge && rows.Count > 0)
                 {
                     PlayListItem mergeRow = null;
                     OnUi(() => mergeRow = _owner.playListView.ItemsList[0]);
@@ -94,6 +97,7 @@ namespace VideoConVerterApp.Convercer
                 DRM.MessagePro.LogManager.WriteLineError("Conversion failed: " + ex);
             }
             IsSuccess = allDone && FunctionIdens != 1;
+            OnUi(() => ((CheckBox)_owner.Controls.Find("mergeFilesCheck", true)[0]).Checked = merge);
             IsConverting = false;
             RaiseStateChanged();
         }

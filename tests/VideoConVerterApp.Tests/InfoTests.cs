@@ -123,9 +123,9 @@ namespace VideoConVerterApp.Tests
                 MainForm form = TestUi.OpenMainForm();
                 Assert.True(TestUi.WaitFor(() => File.Exists(StubLog) && File.ReadAllText(StubLog).Contains("DRM.Update.exe")));
                 string log = File.ReadAllText(StubLog);
-                Assert.Contains("ServerVersion=\" 1.2.0.0 \"", log);
-                Assert.Contains("ServerFileName=\" Setup.exe \"", log);
-                Assert.Contains("Version=\" 1.0.0.0\"", log);
+                Assert.Contains("ServerVersion= 1.2.0.0 ", log);
+                Assert.Contains("ServerFileName= Setup.exe ", log);
+                Assert.Contains(" Version= 1.0.0.0 ", log);
                 Assert.Equal("abc", AutoUpdate.UpInfo.MD5);
                 Assert.True(AutoUpdate.UpInfo.IsAbsolutePath);
                 TestUi.Close(form);

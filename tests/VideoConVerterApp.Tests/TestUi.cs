@@ -72,6 +72,9 @@ namespace VideoConVerterApp.Tests
                 timer.Tick += (s, e) => AnswerDialogs();
                 timer.Start();
                 ProjectInfoManager.Load(Application.StartupPath);
+                ProjectInfoManger.SysUserSetInfo user = ProjectInfoManager.SysSetInfo.SysUserSetInfo;
+                user.Options.SnapShotDir = Directory.CreateDirectory(Path.Combine(Root, "Snapshot")).FullName;
+                user.FileDownloadsDir = Directory.CreateDirectory(Path.Combine(Root, "Downloads")).FullName + "/";
                 ready.Set();
                 Application.Run();
             });
@@ -198,6 +201,8 @@ namespace VideoConVerterApp.Tests
             Answer<ShowMessage.MsgBox>(b => b.DialogResult = DialogResult.Yes);
             form.Close();
             Application.DoEvents();
+            // The program has one main window; the next test's window alone hears the converter.
+            typeof(Convercer.ConverterManager).GetField("ConvertStateChanged", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }
 
         /// <summary>
