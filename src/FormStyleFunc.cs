@@ -73,6 +73,19 @@ namespace VideoConVerterApp
             {
                 return;
             }
+            // Place puts the control where the named control is (tab pages that share one place).
+            if (setting.HasAttribute("Place"))
+            {
+                ((Control)target).Location = ((Control)form.GetType().GetField(setting.GetAttribute("Place"), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(form)).Location;
+            }
+            // A DRMImageList gets the skin's pictures named in its Images attribute.
+            if (target is CustContrls.DRMImageList && setting.HasAttribute("Images"))
+            {
+                foreach (string name in setting.GetAttribute("Images").Split(','))
+                {
+                    ((CustContrls.DRMImageList)target).ImageList.Add(Image.FromStream(new MemoryStream(File.ReadAllBytes(Path.Combine(Application.StartupPath, "skins", name.Trim())))));
+                }
+            }
             foreach (XmlAttribute attribute in setting.Attributes)
             {
                 PropertyInfo property = target.GetType().GetProperty(attribute.Name);

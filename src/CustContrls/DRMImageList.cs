@@ -11,6 +11,14 @@ namespace VideoConVerterApp.CustContrls
     {
         private readonly List<Image> _imageList = new List<Image>();
 
+        /// <summary>
+        /// It only holds pictures, so it is never shown.
+        /// </summary>
+        public DRMImageList()
+        {
+            Visible = false;
+        }
+
         /// <summary>The images; empty when the skin gives none.</summary>
         public List<Image> ImageList
         {

@@ -610,10 +610,12 @@ static void video_chain(Str *g, const MediaItem *it, Job *j, int i, int TW, int 
         brk(&c, "[wm%d];", i);
     }
     sadd(g, "[%d:%d]", i, j->p.vstream);
+    int x = 0, y = 0;  /* the crop's origin: the watermark box is in source pixels */
     if (it->CropW > 0 && it->CropH > 0 && (it->CropW != w || it->CropH != h)) {
-        int x = it->CropX < 0 ? 0 : it->CropX, y = it->CropY < 0 ? 0 : it->CropY;
+        x = it->CropX < 0 ? 0 : it->CropX; y = it->CropY < 0 ? 0 : it->CropY;
         f(&c, "crop=%d:%d:%d:%d", it->CropW, it->CropH, x, y);
     }
+    x = wm->water_X > x ? wm->water_X - x : 0; y = wm->water_Y > y ? wm->water_Y - y : 0;
     switch (it->RotateAngle) {
     case 90: f(&c, "transpose=1"); break;
     case 180: f(&c, "hflip,vflip"); break;
@@ -643,7 +645,7 @@ static void video_chain(Str *g, const MediaItem *it, Job *j, int i, int TW, int 
     }
     if (j->wm_input >= 0) {
         brk(&c, "[pre%d];[pre%d][wm%d]", i, i, i);
-        f(&c, "overlay=%d:%d", wm->water_X, wm->water_Y);
+        f(&c, "overlay=%d:%d", x, y);
     } else if (wm->watermartType == WATERMARK_TYPE_TEXT) {
         char *text = u8(wm->waterText), *font = font_file(&wm->fontInfo);
         size_t k = 0;
@@ -656,7 +658,7 @@ static void video_chain(Str *g, const MediaItem *it, Job *j, int i, int TW, int 
             sadd(g, ":expansion=none:text=");
             fesc(g, text);
             sadd(g, ":fontsize=%d:fontcolor=0x%06X@%s:x=%d:y=%d", wm->fontInfo.fontSize > 0 ? wm->fontInfo.fontSize : 24,
-                 (unsigned)rgb, fixed(b1, wm->transparency * 1000LL / 255, 3), wm->water_X, wm->water_Y);
+                 (unsigned)rgb, fixed(b1, wm->transparency * 1000LL / 255, 3), x, y);
         }
         free(text); free(font);
     }
