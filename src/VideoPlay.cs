@@ -181,7 +181,6 @@ public static class VideoPlay
         /// </summary>
         public int StartPlay(StructDLL.MediaItem[] items, Panel playPanel, Panel renderPanel)
         {
-            StopPlay();
             IntPtr native = FuncDLL.ItemsToNative(items);
             int ret;
             try
