@@ -83,12 +83,17 @@ namespace VideoConVerterApp
             _fileLabel.Text = current.VideoOutName + "  (" + VideoPlay.FormatTime(media.MediaEndPos - media.MediaStartPos) + ")";
             _secondsBox.Value = Math.Max(_secondsBox.Minimum,
                 Math.Min(_secondsBox.Maximum, current.ItemConfigInfo.ConvertOptionInfo.m_SplitTime));
+            // Mono's box may keep the text of an edit that never reached Value: show the row's own length.
+            _secondsBox.Text = _secondsBox.Value.ToString();
             _applyAllCheck.Checked = false;
             if (ShowDialog() != DialogResult.OK)
             {
                 return;
             }
-            int seconds = (int)_secondsBox.Value;
+            // The shown text is read, as Mono's box drops the first edit typed after Value was set.
+            decimal typed;
+            int seconds = (int)(decimal.TryParse(_secondsBox.Text, out typed)
+                ? Math.Max(_secondsBox.Minimum, Math.Min(_secondsBox.Maximum, typed)) : _secondsBox.Value);
             foreach (PlayListItem item in items)
             {
                 if (item.Visible && (_applyAllCheck.Checked || item == current))

@@ -111,11 +111,13 @@ namespace VideoConVerterApp.Convercer
             OnUi(() => { row.Progress = 0; row.ConvertState = ConvertStates.CONVERTING; });
             StructDLL.ConvertOption option = source.ItemConfigInfo.ConvertOptionInfo;
             StructDLL.MetaData meta = source.ItemConfigInfo.IsLoadMetaInfo ? source.ItemConfigInfo.MetaDatInfo : new StructDLL.MetaData();
-            string outPath = Path.Combine(_outputDir, name + option.outfile);
-            for (int n = 1; File.Exists(outPath); n++)
+            // A split output is written as name_001.ext, name_002.ext, ...: its first piece must be free too.
+            string piece = option.m_SplitTime > 0 ? "_001" : "", free = name;
+            for (int n = 1; File.Exists(Path.Combine(_outputDir, free + piece + option.outfile)); n++)
             {
-                outPath = Path.Combine(_outputDir, name + "(" + n + ")" + option.outfile);
+                free = name + "(" + n + ")";
             }
+            string outPath = Path.Combine(_outputDir, free + option.outfile);
             FuncDLL.ProgressCallback progress = percent =>
             {
                 if (FunctionIdens == 1)
