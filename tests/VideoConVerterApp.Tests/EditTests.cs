@@ -15,21 +15,6 @@ namespace VideoConVerterApp.Tests
     /// </summary>
     public class EditTests
     {
-        private static string NewOutput(string name)
-        {
-            string dir = Path.Combine(TestUi.Root, "out-" + name);
-            Directory.CreateDirectory(dir);
-            ProjectInfoManager.SysSetInfo.SysUserSetInfo.Options.OutPutPath = dir;
-            return dir;
-        }
-
-        private static void Convert(MainForm form)
-        {
-            TestUi.Answer<ShowMessage.MsgBox>(b => b.DialogResult = DialogResult.No);
-            TestUi.Call(form, "StartConverterBtn_Click", null, EventArgs.Empty);
-            Assert.True(TestUi.WaitFor(() => !ConverterManager.IsConverting && TestUi.Field<Control>(form, "StartConverterBtn").Enabled, 120000));
-        }
-
         /// <summary>The mean volume in dB, from ffmpeg's volumedetect.</summary>
         private static double MeanVolume(string path)
         {
@@ -87,7 +72,7 @@ namespace VideoConVerterApp.Tests
         {
             TestUi.Run(() =>
             {
-                string output = NewOutput("edit");
+                string output = ConvertTests.NewOutput("edit");
                 MainForm form = TestUi.OpenMainForm();
                 string clip = TestUi.Clip("edit.mp4", 2);
                 TestUi.AddFiles(form, clip);
@@ -126,7 +111,7 @@ namespace VideoConVerterApp.Tests
                 Assert.Equal(StructDLL.Water_Type.WATERMARK_TYPE_TEXT, item.WaterMarkInfo.watermartType);
                 Assert.Equal("brileDex", item.WaterMarkInfo.waterText);
 
-                Convert(form);
+                ConvertTests.Convert(form);
                 string mp4 = Path.Combine(output, "edit.mp4");
                 Assert.Equal("200\n280", TestUi.Probe(mp4, "stream=width,height", "v:0").Replace("\r", ""));
                 // Half volume is 6 dB less; the mono tone spread over the profile's two channels
@@ -196,7 +181,7 @@ namespace VideoConVerterApp.Tests
         {
             TestUi.Run(() =>
             {
-                string output = NewOutput("mark");
+                string output = ConvertTests.NewOutput("mark");
                 MainForm form = TestUi.OpenMainForm();
                 TestUi.AddFiles(form, TestUi.Media("black.mp4", "-f lavfi -i color=black:s=320x240:r=25:d=1 -f lavfi -i sine=duration=1 -shortest -c:v libx264 -pix_fmt yuv420p -c:a aac"));
                 StructDLL.MediaItem item = form.playListView.ItemsList[0].ItemConfigInfo.MediaItemInfo;
@@ -216,7 +201,7 @@ namespace VideoConVerterApp.Tests
                     TestUi.Call(f, "SetWatermarkInfoByDll", (100 << 16) | 50, (40 << 16) | 20);
                     Click(f, "OkBtn");
                 });
-                Convert(form);
+                ConvertTests.Convert(form);
                 // The box (100, 50) of the source is (40, 10) of the 260 x 200 picture.
                 string mp4 = Path.Combine(output, "black.mp4");
                 Assert.Equal("260\n200", TestUi.Probe(mp4, "stream=width,height", "v:0").Replace("\r", ""));

@@ -12,21 +12,6 @@ namespace VideoConVerterApp.Tests
     /// </summary>
     public class MetadataTests
     {
-        private static string NewOutput(string name)
-        {
-            string dir = Path.Combine(TestUi.Root, "out-" + name);
-            Directory.CreateDirectory(dir);
-            ProjectInfoManager.SysSetInfo.SysUserSetInfo.Options.OutPutPath = dir;
-            return dir;
-        }
-
-        private static void Convert(MainForm form)
-        {
-            TestUi.Answer<ShowMessage.MsgBox>(b => b.DialogResult = DialogResult.No);
-            TestUi.Call(form, "StartConverterBtn_Click", null, EventArgs.Empty);
-            Assert.True(TestUi.WaitFor(() => !ConverterManager.IsConverting && TestUi.Field<Control>(form, "StartConverterBtn").Enabled, 120000));
-        }
-
         /// <summary>
         /// Clicks the row's metadata button as a user does; the dialog gets the title, artist and
         /// cover (null leaves them) and is closed with result.
@@ -62,7 +47,7 @@ namespace VideoConVerterApp.Tests
         {
             TestUi.Run(() =>
             {
-                string output = NewOutput("meta");
+                string output = ConvertTests.NewOutput("meta");
                 MainForm form = TestUi.OpenMainForm();
                 TestUi.AddFiles(form, TestUi.Clip("meta.mp4", 1));
                 PlayListItem row = form.playListView.ItemsList[0];
@@ -72,7 +57,7 @@ namespace VideoConVerterApp.Tests
                 Assert.True(row.ItemConfigInfo.IsLoadMetaInfo);
                 Assert.Equal(Cover(), row.ItemConfigInfo.MetaDatInfo.ImagePath);
 
-                Convert(form);
+                ConvertTests.Convert(form);
                 string mp3 = Path.Combine(output, "meta.mp3");
                 Assert.Equal("Song Title", TestUi.Probe(mp3, "format_tags=title"));
                 Assert.Equal("Some Artist", TestUi.Probe(mp3, "format_tags=artist"));
@@ -87,7 +72,7 @@ namespace VideoConVerterApp.Tests
         {
             TestUi.Run(() =>
             {
-                string output = NewOutput("meta-rules");
+                string output = ConvertTests.NewOutput("meta-rules");
                 MainForm form = TestUi.OpenMainForm();
                 TestUi.AddFiles(form, TestUi.Clip("tagged.mp4", 1), TestUi.Clip("plain.mkv", 1));
                 PlayListItem tagged = form.playListView.ItemsList[0], plain = form.playListView.ItemsList[1];
@@ -107,7 +92,7 @@ namespace VideoConVerterApp.Tests
                 Assert.Equal("|", shown);
                 Assert.False(plain.ItemConfigInfo.IsLoadMetaInfo);
 
-                Convert(form);
+                ConvertTests.Convert(form);
                 string mp4 = Path.Combine(output, "tagged.mp4"), other = Path.Combine(output, "plain.mp4");
                 Assert.Equal("Kept", TestUi.Probe(mp4, "format_tags=title"));
                 Assert.Equal("h264\npng", TestUi.Probe(mp4, "stream=codec_name", "v").Replace("\r", ""));

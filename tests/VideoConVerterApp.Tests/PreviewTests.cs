@@ -25,16 +25,6 @@ namespace VideoConVerterApp.Tests
             TestUi.Call(TestUi.Field<XuImageButton>(form, button), "OnClick", EventArgs.Empty);
         }
 
-        /// <summary>
-        /// The program has one main window; the player is static, so the next test's window alone
-        /// hears it.
-        /// </summary>
-        private static void Close(MainForm form)
-        {
-            VideoPlay.Display();
-            TestUi.Close(form);
-        }
-
         [Fact]
         public void PlayMovesTheProgressCaptureWritesAFrameAndStopResets()
         {
@@ -73,7 +63,7 @@ namespace VideoConVerterApp.Tests
                 File.Delete(log);
                 Click(form, "OpenPicBtn");
                 Assert.True(TestUi.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("explorer.exe " + snapshots)));
-                Close(form);
+                TestUi.Close(form);
             });
         }
 
@@ -114,7 +104,7 @@ namespace VideoConVerterApp.Tests
                 {
                     Player.PlayStateChanged -= record;
                 }
-                Close(form);
+                TestUi.Close(form);
             });
         }
 
@@ -158,7 +148,7 @@ namespace VideoConVerterApp.Tests
                 string shot = Array.Find(Directory.GetFiles(snapshots), f => !before.Contains(f));
                 string at = ((bar.Value + 1000000) / 1e6).ToString("0.000000", System.Globalization.CultureInfo.InvariantCulture);
                 Assert.Contains("'-ss' '" + at + "' '-i' '" + clip + "'", Array.Find(File.ReadAllLines("/tmp/VideoEngine.log"), l => l.Contains(shot)));
-                Close(form);
+                TestUi.Close(form);
             });
         }
 
@@ -201,7 +191,7 @@ namespace VideoConVerterApp.Tests
                 Click(form, "PlayBtn");
                 Assert.Same(bar, Player.PlayProgress);
                 Assert.True(TestUi.WaitFor(() => bar.Value > 200000, 5000));
-                Close(form);
+                TestUi.Close(form);
             });
         }
 
@@ -222,7 +212,7 @@ namespace VideoConVerterApp.Tests
                 Assert.Equal("The file does not exist.", said);
                 Assert.False(TestUi.Field<XuImageButton>(form, "PlayBtn").BtnState);
                 Assert.Equal(VideoPlay.PlayerState.Default, Player.PlayState);
-                Close(form);
+                TestUi.Close(form);
             });
         }
     }

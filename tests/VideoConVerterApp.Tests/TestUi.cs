@@ -201,7 +201,9 @@ namespace VideoConVerterApp.Tests
             Answer<ShowMessage.MsgBox>(b => b.DialogResult = DialogResult.Yes);
             form.Close();
             Application.DoEvents();
-            // The program has one main window; the next test's window alone hears the converter.
+            // The program has one main window; the next test's window alone hears the converter
+            // and the player, which are static.
+            VideoPlay.Display();
             typeof(Convercer.ConverterManager).GetField("ConvertStateChanged", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }
 

@@ -17,26 +17,6 @@ namespace VideoConVerterApp.Tests
     /// </summary>
     public class TrimTests
     {
-        private static string NewOutput(string name)
-        {
-            string dir = Path.Combine(TestUi.Root, "out-" + name);
-            Directory.CreateDirectory(dir);
-            ProjectInfoManager.SysSetInfo.SysUserSetInfo.Options.OutPutPath = dir;
-            return dir;
-        }
-
-        private static void Convert(MainForm form)
-        {
-            TestUi.Answer<ShowMessage.MsgBox>(b => b.DialogResult = DialogResult.No);
-            TestUi.Call(form, "StartConverterBtn_Click", null, EventArgs.Empty);
-            Assert.True(TestUi.WaitFor(() => !ConverterManager.IsConverting && TestUi.Field<Control>(form, "StartConverterBtn").Enabled, 120000));
-        }
-
-        private static double Seconds(string path)
-        {
-            return double.Parse(TestUi.Probe(path, "format=duration"), CultureInfo.InvariantCulture);
-        }
-
         private static void Click(TrimForm f, string handler, int times = 1)
         {
             for (int i = 0; i < times; i++)
@@ -91,7 +71,7 @@ namespace VideoConVerterApp.Tests
         {
             TestUi.Run(() =>
             {
-                string output = NewOutput("trim");
+                string output = ConvertTests.NewOutput("trim");
                 MainForm form = TestUi.OpenMainForm();
                 TestUi.AddFiles(form, TestUi.Clip("trim.mp4", 6));
                 PlayListItem parent = form.playListView.ItemsList[0];
@@ -112,12 +92,12 @@ namespace VideoConVerterApp.Tests
                 Assert.Equal(new[] { "trim_segment01", "trim_segment02" }, rows.Skip(1).Select(r => r.VideoOutName).ToArray());
                 Assert.All(rows.Skip(1), r => Assert.Same(parent, r.GroupParentItem));
 
-                Convert(form);
+                ConvertTests.Convert(form);
                 Assert.Equal(2, Directory.GetFiles(output).Length);
-                Assert.InRange(Seconds(Path.Combine(output, "trim_segment01.mp4")), 1.8, 2.3);
-                Assert.InRange(Seconds(Path.Combine(output, "trim_segment02.mp4")), 2.8, 3.3);
+                Assert.InRange(ConvertTests.Seconds(Path.Combine(output, "trim_segment01.mp4")), 1.8, 2.3);
+                Assert.InRange(ConvertTests.Seconds(Path.Combine(output, "trim_segment02.mp4")), 2.8, 3.3);
 
-                output = NewOutput("trim-merge");
+                output = ConvertTests.NewOutput("trim-merge");
                 Trim(form, f =>
                 {
                     Assert.Equal(2, f.TrimItemsListView.Count);
@@ -125,9 +105,9 @@ namespace VideoConVerterApp.Tests
                 });
                 Assert.Single(form.playListView.ItemsList);
                 Assert.True(parent.Visible && parent.IsMerge);
-                Convert(form);
+                ConvertTests.Convert(form);
                 Assert.Equal(new[] { Path.Combine(output, "trim.mp4") }, Directory.GetFiles(output));
-                Assert.InRange(Seconds(Path.Combine(output, "trim.mp4")), 4.8, 5.4);
+                Assert.InRange(ConvertTests.Seconds(Path.Combine(output, "trim.mp4")), 4.8, 5.4);
                 TestUi.Close(form);
             });
         }
@@ -137,7 +117,7 @@ namespace VideoConVerterApp.Tests
         {
             TestUi.Run(() =>
             {
-                string output = NewOutput("split");
+                string output = ConvertTests.NewOutput("split");
                 MainForm form = TestUi.OpenMainForm();
                 TestUi.AddFiles(form, TestUi.Clip("split.mp4", 6));
                 TestUi.Answer<SplitForm>(f =>
@@ -148,11 +128,11 @@ namespace VideoConVerterApp.Tests
                 TestUi.Call(form, "SplitBtn_Click", null, EventArgs.Empty);
                 Assert.Equal(2, form.playListView.ItemsList[0].ItemConfigInfo.ConvertOptionInfo.m_SplitTime);
 
-                Convert(form);
+                ConvertTests.Convert(form);
                 string[] files = Directory.GetFiles(output).OrderBy(p => p).ToArray();
                 Assert.Equal(new[] { "split_001.mp4", "split_002.mp4", "split_003.mp4" }, files.Select(Path.GetFileName).ToArray());
-                Assert.All(files, p => Assert.InRange(Seconds(p), 1.8, 2.3));
-                Convert(form);
+                Assert.All(files, p => Assert.InRange(ConvertTests.Seconds(p), 1.8, 2.3));
+                ConvertTests.Convert(form);
                 Assert.Equal(6, Directory.GetFiles(output).Length);
                 Assert.True(File.Exists(Path.Combine(output, "split(1)_003.mp4")));
 
