@@ -11,14 +11,14 @@ namespace VideoConVerterApp
     /// </summary>
     public class NewCheckButton : CheckBox
     {
-        private bool _hover;
-        private bool _down;
+        private readonly MouseState _mouseState;
 
         /// <summary>
         /// 实例化对象, and adds it to the form's component container.
         /// </summary>
         public NewCheckButton(IContainer container)
         {
+            _mouseState = new MouseState(this);
             if (container != null)
             {
                 container.Add(this);
@@ -37,8 +37,8 @@ namespace VideoConVerterApp
         protected override void OnPaint(PaintEventArgs e)
         {
             Image img = Checked
-                ? PickImage(Enabled, _down, _hover, YesBtnNormal, YesBtnMouseOn, YesBtnMouseDown, YesBtnDisabled)
-                : PickImage(Enabled, _down, _hover, NoBtnNormal, NoBtnMouseOn, NoBtnMouseDown, NoBtnDisabled);
+                ? PickImage(Enabled, _mouseState.Down, _mouseState.Hover, YesBtnNormal, YesBtnMouseOn, YesBtnMouseDown, YesBtnDisabled)
+                : PickImage(Enabled, _mouseState.Down, _mouseState.Hover, NoBtnNormal, NoBtnMouseOn, NoBtnMouseDown, NoBtnDisabled);
             if (img == null)
             {
                 base.OnPaint(e);
@@ -46,34 +46,6 @@ namespace VideoConVerterApp
             }
             base.OnPaintBackground(e);
             PaintImageAndText(this, e.Graphics, img);
-        }
-
-        protected override void OnMouseEnter(EventArgs e)
-        {
-            _hover = true;
-            Invalidate();
-            base.OnMouseEnter(e);
-        }
-
-        protected override void OnMouseLeave(EventArgs e)
-        {
-            _hover = _down = false;
-            Invalidate();
-            base.OnMouseLeave(e);
-        }
-
-        protected override void OnMouseDown(MouseEventArgs e)
-        {
-            _down = e.Button == MouseButtons.Left;
-            Invalidate();
-            base.OnMouseDown(e);
-        }
-
-        protected override void OnMouseUp(MouseEventArgs e)
-        {
-            _down = false;
-            Invalidate();
-            base.OnMouseUp(e);
         }
 
         /// <summary>

@@ -10,8 +10,12 @@ namespace VideoConVerterApp.CustContrls
     /// </summary>
     public class NewRadioButton : RadioButton
     {
-        private bool _hover;
-        private bool _down;
+        private readonly MouseState _mouseState;
+
+        public NewRadioButton()
+        {
+            _mouseState = new MouseState(this);
+        }
 
         public Image NoBtnDisabled { get; set; }
         public Image NoBtnMouseDown { get; set; }
@@ -25,8 +29,8 @@ namespace VideoConVerterApp.CustContrls
         protected override void OnPaint(PaintEventArgs e)
         {
             Image img = Checked
-                ? NewCheckButton.PickImage(Enabled, _down, _hover, YesBtnNormal, YesBtnMouseOn, YesBtnMouseDown, YesBtnDisabled)
-                : NewCheckButton.PickImage(Enabled, _down, _hover, NoBtnNormal, NoBtnMouseOn, NoBtnMouseDown, NoBtnDisabled);
+                ? NewCheckButton.PickImage(Enabled, _mouseState.Down, _mouseState.Hover, YesBtnNormal, YesBtnMouseOn, YesBtnMouseDown, YesBtnDisabled)
+                : NewCheckButton.PickImage(Enabled, _mouseState.Down, _mouseState.Hover, NoBtnNormal, NoBtnMouseOn, NoBtnMouseDown, NoBtnDisabled);
             if (img == null)
             {
                 base.OnPaint(e);
@@ -34,34 +38,6 @@ namespace VideoConVerterApp.CustContrls
             }
             base.OnPaintBackground(e);
             NewCheckButton.PaintImageAndText(this, e.Graphics, img);
-        }
-
-        protected override void OnMouseEnter(EventArgs e)
-        {
-            _hover = true;
-            Invalidate();
-            base.OnMouseEnter(e);
-        }
-
-        protected override void OnMouseLeave(EventArgs e)
-        {
-            _hover = _down = false;
-            Invalidate();
-            base.OnMouseLeave(e);
-        }
-
-        protected override void OnMouseDown(MouseEventArgs e)
-        {
-            _down = e.Button == MouseButtons.Left;
-            Invalidate();
-            base.OnMouseDown(e);
-        }
-
-        protected override void OnMouseUp(MouseEventArgs e)
-        {
-            _down = false;
-            Invalidate();
-            base.OnMouseUp(e);
         }
     }
 }
