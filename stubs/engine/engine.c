@@ -617,9 +617,9 @@ static void video_chain(Str *g, const MediaItem *it, Job *j, int i, int TW, int 
     }
     x = wm->water_X > x ? wm->water_X - x : 0; y = wm->water_Y > y ? wm->water_Y - y : 0;
     switch (it->RotateAngle) {
-    case 90: f(&c, "transpose=1"); break;
+    case 90: f(&c, "transpose=2"); break;
     case 180: f(&c, "hflip,vflip"); break;
-    case 270: f(&c, "transpose=2"); break;
+    case 270: f(&c, "transpose=1"); break;
     }
     if (it->RotateFlip_X) f(&c, "hflip");
     if (it->RotateFlip_Y) f(&c, "vflip");

@@ -80,7 +80,7 @@ typedef struct {
     int32_t Brightness, Contrast, Satruation; /* -200..200, 0 = unchanged */
     WatermarkInfo WaterMarkInfo;
     int32_t RotateFlip_X, RotateFlip_Y;   /* 1 = flip horizontally / vertically */
-    int32_t RotateAngle;                  /* degrees clockwise: 0, 90, 180, 270 */
+    int32_t RotateAngle;                  /* degrees counterclockwise: 0, 90, 180, 270 */
 } MediaItem;
 
 typedef struct {

@@ -74,7 +74,9 @@ namespace VideoConVerterApp.Tests
             {
                 string output = ConvertTests.NewOutput("edit");
                 MainForm form = TestUi.OpenMainForm();
-                string clip = TestUi.Clip("edit.mp4", 2);
+                // Left half white, right half black: a turn to the right brings the white to the top.
+                string clip = TestUi.Media("edit.mp4", "-f lavfi -i color=white:s=320x240:r=25:d=2,drawbox=x=160:w=160:h=240:c=black:t=fill" +
+                    " -f lavfi -i sine=frequency=440:duration=2 -shortest -c:v libx264 -pix_fmt yuv420p -c:a aac");
                 TestUi.AddFiles(form, clip);
                 int pages = 0;
                 bool glasses = false;
@@ -114,6 +116,7 @@ namespace VideoConVerterApp.Tests
                 ConvertTests.Convert(form);
                 string mp4 = Path.Combine(output, "edit.mp4");
                 Assert.Equal("200\n280", TestUi.Probe(mp4, "stream=width,height", "v:0").Replace("\r", ""));
+                Assert.Equal(new[] { true, false }, new[] { Pixel(mp4, 100, 60)[0] > 128, Pixel(mp4, 100, 220)[0] > 128 });
                 // Half volume is 6 dB less; the mono tone spread over the profile's two channels
                 // loses another 3 dB.
                 Assert.InRange(MeanVolume(clip) - MeanVolume(mp4), 8.0, 10.0);
