@@ -228,6 +228,10 @@ namespace VideoConVerterApp
             // The 3D menu item follows the 3D button's visibility, which the skin may have
             // changed.
             EditMenuItem_3d.Visible = btn_3dEdit.Visible;
+            // The window starts in the empty list's state: the count, selection and preview rules run once.
+            playListView_ControlChanged(playListView, null);
+            playListView_SelectedItemChanged(playListView, EventArgs.Empty);
+            VideoPlayer_PlayStateChanged(VideoPlay.VideoPlayer, EventArgs.Empty);
         }
 
         /// <summary>

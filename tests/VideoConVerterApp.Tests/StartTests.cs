@@ -27,6 +27,11 @@ namespace VideoConVerterApp.Tests
                 Assert.Equal(form.ClientSize, skin.Size);
                 Assert.Same(skin, TestUi.Field<Control>(form, "ExitBtn").Parent);
                 Assert.True(TestUi.WaitFor(() => Convercer.ConverterManager.ConvertProFile.ProfileGroup_Display.Count == 3));
+                // The list is empty: nothing that needs a row, a selection or a running preview is enabled.
+                foreach (string button in new[] { "TrimBtn", "EditBtn", "StartConverterBtn", "OptionBtn", "StopBtn" })
+                {
+                    Assert.False(TestUi.Field<Control>(form, button).Enabled, button);
+                }
 
                 string asked = null;
                 TestUi.Answer<ShowMessage.MsgBox>(b => { asked = b.Controls["TextLab"].Text; b.DialogResult = DialogResult.No; });
