@@ -2429,8 +2429,11 @@ namespace VideoConVerterApp
         }
         private void AdjustmentForm_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // Hands the shared player display back once the dialog has closed.
+            // Hands the shared player display back once the dialog has closed, and removes the
+            // handlers that EditForm_Load added.
             VideoPlay.Display();
+            VideoPlay.VideoPlayer.PlayStateChanged -= VideoPlayer_PlayStateChanged;
+            VideoTrack_TBar.ValueChanged -= PlayProgress_ValueChanged;
         }
         private void StartTimer_Tick(object sender, EventArgs e)
         {

@@ -1264,7 +1264,10 @@ namespace VideoConVerterApp
         private void PlayClipBtn_Click(object sender, EventArgs e)
         {
             int selectIndex = TrimItemsListView.SelectedIndex;
-            VideoPlayer.SetPlayTime(_trimInfo[ImgPreList.SelectedIndex].ItemTimespans[selectIndex].StartTime);
+            if (selectIndex != -1)
+            {
+                VideoPlayer.SetPlayTime(_trimInfo[ImgPreList.SelectedIndex].ItemTimespans[selectIndex].StartTime);
+            }
         }
 
         private void VideoPlayer_PlayStateChanged(object sender, EventArgs e)

@@ -164,15 +164,19 @@ namespace VideoConVerterApp.Tests
                 Assert.Equal(new[] { 0, 0, 320, 240 }, new[] { second.CropX, second.CropY, second.CropW, second.CropH });
 
                 decimal shownLeft = 0;
+                int barHandlers = 0;
                 Edit(form, f =>
                 {
                     shownLeft = Ctl<NumericUpDown>(f, "LeftNum").Value;
+                    // The first opening's handler went with its close: the bar is heard once.
+                    barHandlers = TestUi.Field<EventHandler>(Ctl<PlayProgressBar>(f, "VideoTrack_TBar"), "ValueChanged").GetInvocationList().Length;
                     Click(f, "ClockwiseVideoBtn");
                     Ctl<PlayProgressBar>(f, "Volume_Track").Value = 200;
                     Ctl<NumericUpDown>(f, "LeftNum").Value = 41;
                     Click(f, "ExitBtn");
                 });
                 Assert.Equal(21, shownLeft);
+                Assert.Equal(1, barHandlers);
                 Assert.Equal(first, rows[0].ItemConfigInfo.MediaItemInfo);
                 Assert.Equal(second, rows[1].ItemConfigInfo.MediaItemInfo);
                 TestUi.Close(form);

@@ -189,6 +189,9 @@ namespace VideoConVerterApp.Tests
                     Assert.Equal(1, list.Count);
                     Assert.Equal("rules_segment01", list.SelectedItem.ItemName);
                     Assert.Equal(new[] { 0L, end }, new[] { list.SelectedItem.StartTime, list.SelectedItem.EndTime });
+                    // With no segment selected, the clip button does nothing.
+                    list.SelectedItem = null;
+                    Click(f, "PlayClipBtn_Click");
                 });
                 Assert.Single(form.playListView.ItemsList);
                 Assert.True(parent.Visible);
