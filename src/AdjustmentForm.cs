@@ -2643,8 +2643,9 @@ namespace VideoConVerterApp
                 Graphics g = this.CreateGraphics();
                 int tmpCount = 0;
                 // Trims characters from the end until the title measures 130 px or less, then adds
-                // "..". The Graphics object is not disposed here.
+                // "..".
                 while (g.MeasureString(NewTitle.Substring(0, NewTitle.Length - tmpCount), this.TitleLab.Font).Width > 130) { tmpCount++; }
+                g.Dispose();
 
                 TitleLab.Text = (NewTitle.Substring(0, NewTitle.Length - tmpCount)) + ((tmpCount > 0) ? ("..") : (""));
             }
@@ -3134,7 +3135,7 @@ namespace VideoConVerterApp
             // fade out may not go beyond it. Example: a 5 s clip with a 3 s fade out allows at
             // most 2 s of fade in.
             int total = (int)(this.VideoTrack_TBar.MaxValue / (10000 * 100));
-            int max = total - fadeout;
+            int max = Math.Max(0, total - fadeout);
             if (fadein > max)
             {
                 fadein = max;
@@ -3153,7 +3154,7 @@ namespace VideoConVerterApp
             int fadeout = (int)(VolumeFadeOut_Track.Value / 100);
             int fadein = (int)(VolumeFadeIn_Track.Value / 100);
             int total = (int)(this.VideoTrack_TBar.MaxValue / (10000 * 100));
-            int max = total - fadein;
+            int max = Math.Max(0, total - fadein);
             if (fadeout > max)
             {
                 fadeout = max;
@@ -3542,7 +3543,8 @@ namespace VideoConVerterApp
             TextInfo tmputf8 = info.fontInfo;
             FontDialog dialog = new FontDialog();
             dialog.ShowColor = true;
-            dialog.Font = new Font(tmputf8.fontName, tmputf8.fontSize, (System.Drawing.FontStyle)(tmputf8.fontStyle));
+            Font font = new Font(tmputf8.fontName, tmputf8.fontSize, (System.Drawing.FontStyle)(tmputf8.fontStyle));
+            dialog.Font = font;
             // The font colour is stored as ARGB in a uint and passed through int in both
             // directions.
             dialog.Color = Color.FromArgb((int)(tmputf8.fontColor));
@@ -3561,6 +3563,8 @@ namespace VideoConVerterApp
                 SaveConfigTemp(temp);
                 isWater = false;
             }
+            font.Dispose();
+            dialog.Dispose();
         }
 
         private void WaterText_TextChanged(object sender, EventArgs e)

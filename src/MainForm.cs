@@ -287,8 +287,7 @@ namespace VideoConVerterApp
                     }
                 }
             }
-            // If the dialog is cancelled, the display lists are left as they were and the form is
-            // not disposed.
+            // If the dialog is cancelled, the display lists are left as they were.
             customForm.ShowDialog();
             if (customForm.DialogResult == DialogResult.OK)
             {
@@ -321,8 +320,9 @@ namespace VideoConVerterApp
                 }
                 ConverterManager.ConvertProFile.SetProfileBoxItems();
                 ConverterManager.ConvertProFile.SetRecentItems(ProjectInfoManager.SysSetInfo.SysUserSetInfo.RecentList.ToArray());
-                customForm.Dispose();
             }
+            customForm.imageList1.Dispose();
+            customForm.Dispose();
         }
 
         /// <summary>
@@ -378,7 +378,7 @@ namespace VideoConVerterApp
             }
             else
             {
-                for (int i = 6; i < ProjectInfoManager.SysSetInfo.SysUserSetInfo.RecentList.Count; i++)
+                for (int i = ProjectInfoManager.SysSetInfo.SysUserSetInfo.RecentList.Count - 1; i >= 6; i--)
                 {
                     ProjectInfoManager.SysSetInfo.SysUserSetInfo.RecentList.RemoveAt(i);
                 }
@@ -627,6 +627,8 @@ namespace VideoConVerterApp
                     {
                         hresult = FuncDLL.GetMediaInfo(HNativeFileName, tempHNativeFolder, out ptr, 0);
                     }
+                    Marshal.FreeHGlobal(HNativeFileName);
+                    Marshal.FreeHGlobal(tempHNativeFolder);
                     // A result is used only when the call returns 0 and gives a non-null pointer,
                     // which is then copied into a managed MediaInfo.
                     if (hresult == 0 && ptr != IntPtr.Zero)
@@ -1082,6 +1084,7 @@ namespace VideoConVerterApp
                         sizeF = g.MeasureString(name, this.PlayingFileNameLab.Font);
                         index++;
                     }
+                    g.Dispose();
                     this.PlayingFileNameLab.Text = name;
                     break;
                 // When playback finishes, the player stops and PlayBtn_Click is called with
@@ -1132,10 +1135,10 @@ namespace VideoConVerterApp
         /// </summary>
         /// <param name="sourceData"></param>
         /// <param name="targetData"></param>
-        private void CopyAudioStreams(StructDLL.MediaInfo sourceData, StructDLL.MediaInfo targetData)
+        private void CopyAudioStreams(StructDLL.MediaInfo sourceData, ref StructDLL.MediaInfo targetData)
         {
             // This gives the target its own array, so later edits to one item's audio streams do
-            // not change the other item's. It only affects the targetData copy passed in.
+            // not change the other item's.
             targetData.m_AudioStreamInfo = new StructDLL.AudioStremInfo[sourceData.m_AudioStreamInfo.Length];
             for (int i = 0; i < sourceData.m_AudioStreamInfo.Length; i++)
             {
@@ -1230,8 +1233,10 @@ namespace VideoConVerterApp
                             {
                                 PlayListItem tempItem = new PlayListItem();
                                 var info = playListView.ItemsList[index1].ItemConfigInfo.MediaItemInfo;
+                                StructDLL.MediaInfo audioInfo = info.Info;
                                 CopyAudioStreams(playListView.ItemsList[index1].ItemConfigInfo.MediaItemInfo.Info,
-                                    info.Info);
+                                    ref audioInfo);
+                                info.Info = audioInfo;
                                 // The start offset is added to the parent's start, but the end is
                                 // taken as is.
                                 info.MediaStartPos += clipItems[index1 - parentNum].ItemTimespans[indexNum].StartTime;
@@ -1340,6 +1345,8 @@ namespace VideoConVerterApp
             // start. On failure this returns null, and callers fall back to an existing image.
             int ret = FuncDLL.GetMediaInfoImg(fileNameIntPtr, infoIntPtr, out ptr,
                 item.ItemConfigInfo.MediaItemInfo.MediaStartPos + 1000000);
+            Marshal.FreeHGlobal(fileNameIntPtr);
+            Marshal.FreeHGlobal(infoIntPtr);
             if (ret == 0)
             {
                 return tempfolder;
@@ -1757,6 +1764,7 @@ namespace VideoConVerterApp
                 str = str.Remove(str.Length - 5) + "...";
                 sizeF = g.MeasureString(str, this.OutPahtTextLab.Font);
             }
+            g.Dispose();
             OutPahtTextLab.Text = str;
         }
 
@@ -1846,7 +1854,7 @@ namespace VideoConVerterApp
                 }
                 else if (!this.isAutoUpdate)
                 {
-                    ShowMessage.MsgBox.Show("Information", "No new version available.", ShowMessage.PicType.error,
+                    ShowMessage.MsgBox.Show("Information", string.IsNullOrEmpty(msg) ? "No new version available." : msg, ShowMessage.PicType.error,
                         MessageBoxButtons.OK, false);
                 }
             }
@@ -1854,13 +1862,14 @@ namespace VideoConVerterApp
         private bool isAutoUpdate = true;
         private bool isChecked = false;
         private bool canUpdate;
+        private string msg;
         /// <summary>
-        /// Any failure leaves canUpdate unchanged. The finally block always sets isChecked so the
-        /// polling timer stops.
+        /// Any failure leaves canUpdate unchanged and its text in msg, which a manual check shows.
+        /// The finally block always sets isChecked so the polling timer stops.
         /// </summary>
         private void AutoUpdateStart()
         {
-            string msg = string.Empty;
+            msg = string.Empty;
             try
             {
                 canUpdate = VideoConVerterApp.Public.AutoUpdate.CheckUpdate();

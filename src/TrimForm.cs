@@ -1149,6 +1149,7 @@ namespace VideoConVerterApp
                 {
                     num += 1;
                 }
+                temp_g.Dispose();
                 TitleLab.Text = TitleLab.Text.Substring(0, TitleLab.Text.Length - num) + (num > 0 ? ".." : "");
             }
         }
