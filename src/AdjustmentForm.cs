@@ -2429,10 +2429,9 @@ namespace VideoConVerterApp
         }
         private void AdjustmentForm_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // Hands the shared player display back once the dialog has closed, and removes the
-            // handlers that EditForm_Load added.
+            // Hands the shared player display back once the dialog has closed (which detaches the
+            // player's handlers), and removes the bar handler that EditForm_Load added.
             VideoPlay.Display();
-            VideoPlay.VideoPlayer.PlayStateChanged -= VideoPlayer_PlayStateChanged;
             VideoTrack_TBar.ValueChanged -= PlayProgress_ValueChanged;
         }
         private void StartTimer_Tick(object sender, EventArgs e)
